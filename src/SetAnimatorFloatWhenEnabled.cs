@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Ramps the named float from 0 to 1 over AnimationSpeed seconds; for example, 2 seconds gives 0.5
+/// after 1 second.
+/// </summary>
+public class SetAnimatorFloatWhenEnabled : MonoBehaviour
+{
+
+    [SerializeField]
+    private Animator Animator;
+
+    [SerializeField]
+    private string FloatToModify;
+
+    [SerializeField]
+    private float FloatToLerp;
+    private bool Start;
+    private float totalZ;
+    private float currentZ;
+
+    [SerializeField]
+    private float AnimationSpeed;
+    
+    /// <summary>
+    /// currentZ is never reset here, so after a re-enable the ramp resumes from the time already
+    /// built up rather than from 0.
+    /// </summary>
+    private void OnEnable()
+    {
+        Start = true;
+        FloatToLerp = 0;
+        totalZ = AnimationSpeed;
+    }
+
+    void Update()
+    {
+        currentZ += Time.deltaTime;
+        float v = currentZ / totalZ;
+        // Clamped so the value holds at 1 once the time is reached. AnimationSpeed of 0 divides by
+        // zero.
+        v = Mathf.Clamp01(v);
+        FloatToLerp = v;
+        Animator.SetFloat(FloatToModify, FloatToLerp);
+    }
+    
+    private void OnDisable ()
+    {
+        Start = false;
+        FloatToLerp = 0;
+    }
+}
