@@ -22,14 +22,11 @@ public class SetAnimatorFloatWhenEnabled : MonoBehaviour
     [SerializeField]
     private float AnimationSpeed;
     
-    /// <summary>
-    /// currentZ is never reset here, so after a re-enable the ramp resumes from the time already
-    /// built up rather than from 0.
-    /// </summary>
     private void OnEnable()
     {
         Start = true;
         FloatToLerp = 0;
+        currentZ = 0;
         totalZ = AnimationSpeed;
     }
 
