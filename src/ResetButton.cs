@@ -81,7 +81,10 @@ public class ResetButton : MonoBehaviour {
             if (Particle != null)
             {
                 Particle.Play();
-                SoundEffect.PlayOneShot(SoundEffect.clip);
+                if (SoundEffect != null)
+                {
+                    SoundEffect.PlayOneShot(SoundEffect.clip);
+                }
             }
         }
     }

@@ -13,15 +13,20 @@ public class ResetObjectsOnTableMove : MonoBehaviour
     [SerializeField]
     private List<ResetButton> ObjectsToReset;
 
-    /// <summary>
-    /// The handler is never removed, because there is no OnDisable.
-    /// </summary>
     private void OnEnable()
     {
         GrabbedObject = GetComponent<VRTK_InteractableObject>();
         if (GrabbedObject != null)
         {
             GrabbedObject.InteractableObjectUngrabbed += ResetObjects;
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (GrabbedObject != null)
+        {
+            GrabbedObject.InteractableObjectUngrabbed -= ResetObjects;
         }
     }
 
