@@ -16,8 +16,8 @@ public class SetAnimatorFloatWhenEnabled : MonoBehaviour
     [SerializeField]
     private float FloatToLerp;
     private bool Start;
-    private float totalZ;
-    private float currentZ;
+    private float totalTime;
+    private float currentTime;
 
     [SerializeField]
     private float AnimationSpeed;
@@ -26,18 +26,16 @@ public class SetAnimatorFloatWhenEnabled : MonoBehaviour
     {
         Start = true;
         FloatToLerp = 0;
-        currentZ = 0;
-        totalZ = AnimationSpeed;
+        currentTime = 0;
+        totalTime = AnimationSpeed;
     }
 
     void Update()
     {
-        currentZ += Time.deltaTime;
-        float v = currentZ / totalZ;
+        currentTime += Time.deltaTime;
         // Clamped so the value holds at 1 once the time is reached. AnimationSpeed of 0 divides by
         // zero.
-        v = Mathf.Clamp01(v);
-        FloatToLerp = v;
+        FloatToLerp = Mathf.Clamp01(currentTime / totalTime);
         Animator.SetFloat(FloatToModify, FloatToLerp);
     }
     
